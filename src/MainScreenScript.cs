@@ -288,8 +288,8 @@ public class MainScreenScript : MonoBehaviour
 	}
 
 	/// <summary>
-	/// This handles every Etcetera alert raised while subscribed, including the quit dialog, so it
-	/// acts only on the exact "YES" label. resetProgressButton exists only in kids mode above level
+	/// This handles every Etcetera alert raised while subscribed: "QUIT" from the quit dialog quits,
+	/// and the reset acts only on the exact "YES" label. resetProgressButton exists only in kids mode above level
 	/// 1, and the reset alert that leads here comes only from that button.
 	/// </summary>
 	private void alertButtonClicked( string text )
@@ -313,6 +313,11 @@ public class MainScreenScript : MonoBehaviour
 		if( text == "NO" )
 		{
 		}		
+		
+		if( text == "QUIT" )
+		{
+			Application.Quit();
+		}
 	}
 	/// <summary>
 	/// The alert is asynchronous. The reset itself happens in alertButtonClicked once the player
@@ -474,7 +479,7 @@ public class MainScreenScript : MonoBehaviour
         }
 		
         // Showing the quit alert only raises the dialog. The "QUIT" answer comes through
-        // alertButtonClicked, which handles only "YES" and "NO".
+        // alertButtonClicked, which quits the application.
         if (Input.GetKeyDown(KeyCode.Escape))
         {
 			

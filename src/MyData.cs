@@ -239,6 +239,17 @@ public class MyData : MonoSingleton<MyData> {
 		{
 			sAllMoneyProgressNormalMode =  PlayerPrefs.GetFloat("sAllMoneyProgressNormalMode");
 		}
+		
+		// Billing results are routed by product id; a failed or unpaid purchase goes to PurchaseFailed.
+		GoogleIAB.init(pIBAPublicKey);
+		GoogleIABManager.purchaseSucceededEvent += (purchase) =>
+		{
+			if(purchase.productId == pRemoveAds) PurchaseRemoveAds();
+			if(purchase.productId == pKidsMode) PurchaseKidsMode();
+			if(purchase.productId == pSmallPack) PurchaseSaveMe(SMALL_SAVE_ME_PACK);
+			if(purchase.productId == pBigPack) PurchaseSaveMe(BIG_SAVE_ME_PACK);
+		};
+		GoogleIABManager.purchaseFailedEvent += (error) => PurchaseFailed();
 	}
 	
 	/// <summary>
