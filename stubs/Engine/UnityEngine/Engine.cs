@@ -214,7 +214,9 @@ namespace UnityEngine
 			{
 				string line = PlugIns.Describe(go);
 				if (line == null) { repeats[go.name] = repeats.TryGetValue(go.name, out int n) ? n + 1 : 1; continue; }
-				lines.Add("  " + go.name + line + " at " + go.transform.position);
+				exScreenPosition screen = go.GetComponent<exScreenPosition>();
+				string where = screen != null ? "screen (" + screen.x + ", " + screen.y + ")" : go.transform.position.ToString();
+				lines.Add("  " + go.name + line + " at " + where);
 			}
 			foreach (KeyValuePair<string, int> r in repeats) lines.Add("  " + r.Key + " x" + r.Value);
 			lines.AddRange(PlugIns.Controls());
