@@ -43,6 +43,13 @@ public abstract class GameTest : IDisposable
 
 	protected static void Wait(float seconds) { Engine.Run(seconds); }
 
+	/// <summary>Runs frames until every download has finished: they run on real time, not on frames.</summary>
+	protected static void WaitForDownloads()
+	{
+		for (int i = 0; i < 5000 && Engine.downloading; i++) { System.Threading.Thread.Sleep(1); Engine.Frame(); }
+		Engine.Frame();
+	}
+
 	protected static void Tap(float x, float y)
 	{
 		Input.Tap(x, y);

@@ -25,6 +25,8 @@ namespace UnityEngine
 
 		internal static void Register(GameObject go) { objects.Add(go); }
 
+		internal static bool downloading { get { return coroutines.Any(c => c.waitFor != null && !c.waitFor.isDone); } }
+
 		internal static void Write(string line)
 		{
 			log.Add(line);
