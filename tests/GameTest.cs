@@ -124,30 +124,34 @@ public abstract class GameTest : IDisposable
 		Vector3 burger = Find("burger_main_part").transform.position;
 		GameObject item = UnityEngine.Object.Instantiate(Resources.Load(prefab)) as GameObject;
 		item.transform.position = new Vector3(burger.x, burger.y + 60f, 0f);
+		if (item.GetComponent<BurgerDropPart>() != null) item.GetComponent<BurgerDropPart>().speed = 200f;
+		else item.GetComponent<BadItemScript>().speed = 200f;
 		Engine.Frame();
 		return item;
 	}
 
 	protected static string Kind(GameObject item) { return item.GetComponent<exSpriteAnimation>().clip; }
 
-	/// <summary>Drops parts until one of the wanted kind falls on the burger; the others are taken away unseen.</summary>
-	protected static string CatchPart(Func<string, bool> wanted)
+	/// <summary>Drops items until one of the wanted kind falls on the burger; the others are taken away unseen.</summary>
+	protected static GameObject DropOfKind(string prefab, Func<string, bool> wanted)
 	{
 		for (int tries = 0; tries < 400; tries++)
 		{
-			GameObject part = DropAboveBurger("Prefabs/burger_drop_part");
-			if (!wanted(Kind(part)))
-			{
-				UnityEngine.Object.Destroy(part);
-				Engine.Frame();
-				continue;
-			}
-			string kind = Kind(part);
-			Wait(1f);
-			Assert.False(part);
-			return kind;
+			GameObject item = DropAboveBurger(prefab);
+			if (wanted(Kind(item))) return item;
+			UnityEngine.Object.Destroy(item);
+			Engine.Frame();
 		}
-		throw new Exception("no wanted part fell");
+		throw new Exception("no wanted item fell");
+	}
+
+	protected static string CatchPart(Func<string, bool> wanted)
+	{
+		GameObject part = DropOfKind("Prefabs/burger_drop_part", wanted);
+		string kind = Kind(part);
+		Wait(0.3f);
+		Assert.False(part);
+		return kind;
 	}
 
 	/// <summary>Catches every needed part, then the top bun, which completes the order.</summary>
