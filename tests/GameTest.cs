@@ -76,6 +76,15 @@ public abstract class GameTest : IDisposable
 		Tap(c.x + c.width / 2f, Screen.height - (c.y + c.height / 2f));
 	}
 
+	/// <summary>Taps a control, or presses Escape when sprite is null, and checks the scene it leads to.</summary>
+	protected static void GoTo(string sprite, string scene)
+	{
+		if (sprite == null) Escape();
+		else TapControl(sprite);
+		Wait(0.5f);
+		Assert.Equal(scene, Scene);
+	}
+
 	protected static UITouchableControl Control(string sprite)
 	{
 		return UITouchableControl.controls.LastOrDefault(c => !c.hidden && c.sprite == sprite);

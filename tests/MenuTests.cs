@@ -8,9 +8,7 @@ public class MenuTests : GameTest
 	public void Job14_TheStoreSellsThroughTheBillingStandIn()
 	{
 		Load("MainScene");
-		TapControl("hb_store.png");
-		Wait(0.5f);
-		Assert.Equal("StoreScene", Scene);
+		GoTo("hb_store.png", "StoreScene");
 		Assert.Equal("X3", Text("heartsCounterLabel"));
 		Assert.Equal("Store", Text("StoreLabel"));
 		Assert.False(Shown("connectionLabel"));
@@ -38,33 +36,21 @@ public class MenuTests : GameTest
 		Assert.Null(Control("hb_remove_ads_button.png"));
 		Assert.NotNull(Control("hb_small_packs_button.png"));
 
-		TapControl("hb_kids_mode_store_button.png");
-		Wait(0.5f);
-		Assert.Equal("KidsModeScene", Scene);
-		TapControl("hb_back.png");
-		Wait(0.5f);
-		Assert.Equal("MainScene", Scene);
+		GoTo("hb_kids_mode_store_button.png", "KidsModeScene");
+		GoTo("hb_back.png", "MainScene");
 		Assert.Null(Control("hb_gift_button.png"));
-		TapControl("hb_store.png");
-		Wait(0.5f);
-		Assert.Null(Control("hb_remove_ads_button.png"));
-		Escape();
-		Wait(0.5f);
-		Assert.Equal("MainScene", Scene);
-		TapControl("hb_store.png");
-		Wait(0.5f);
-		TapControl("hb_back.png");
-		Wait(0.5f);
-		Assert.Equal("MainScene", Scene);
+		GoTo("hb_store.png", "StoreScene");
+				Assert.Null(Control("hb_remove_ads_button.png"));
+		GoTo(null, "MainScene");
+		GoTo("hb_store.png", "StoreScene");
+		GoTo("hb_back.png", "MainScene");
 	}
 
 	[Fact]
 	public void Job15_KidsModeIsBoughtByATapOnItsPrice()
 	{
 		Load("MainScene");
-		TapControl("hb_kids_mode_with_buy_badge.png");
-		Wait(0.5f);
-		Assert.Equal("KidsModeScene", Scene);
+		GoTo("hb_kids_mode_with_buy_badge.png", "KidsModeScene");
 		Assert.Equal("Get it now $4.99", Text("priceLabel"));
 		Tap(384, 250);
 		Assert.False(Logged("[billing] purchase"));
@@ -139,9 +125,7 @@ public class MenuTests : GameTest
 		PlayerPrefs.SetFloat("sCareerHighestBurger", 7.26f);
 		Restart();
 		Load("MainScene");
-		TapControl("hb_career.png");
-		Wait(0.5f);
-		Assert.Equal("CareerScene", Scene);
+		GoTo("hb_career.png", "CareerScene");
 		Assert.Equal("Career", Text("CareerLabel"));
 		Assert.Equal("Position  -  Junior", Text("PositionLabel"));
 		Assert.Equal("Wages  -  $12.5", Text("WagesLabel"));
@@ -153,23 +137,16 @@ public class MenuTests : GameTest
 		TapControl("hb_google_pgs.png");
 		Assert.True(Logged("[play games] authenticate"));
 		Assert.False(Logged("[play games] show leaderboard"));
-		Escape();
-		Wait(0.5f);
-		Assert.Equal("MainScene", Scene);
-		TapControl("hb_career.png");
-		Wait(0.5f);
-		TapControl("hb_back.png");
-		Wait(0.5f);
-		Assert.Equal("MainScene", Scene);
+		GoTo(null, "MainScene");
+		GoTo("hb_career.png", "CareerScene");
+		GoTo("hb_back.png", "MainScene");
 	}
 
 	[Fact]
 	public void Job18_SettingsAreAppliedAndSaved()
 	{
 		Load("MainScene");
-		TapControl("hb_setting.png");
-		Wait(0.5f);
-		Assert.Equal("SettingMenuScene", Scene);
+		GoTo("hb_setting.png", "SettingMenuScene");
 		Assert.Equal("Settings", Text("settingLabel"));
 		Assert.False(Shown("restorePurchaseLabel"));
 
@@ -207,20 +184,11 @@ public class MenuTests : GameTest
 		Assert.True(Logged("[mail] to " + Data.feedbackAdress + " subject " + Data.feedbackSubject));
 		Assert.True(Logged("Device: " + SystemInfo.deviceModel));
 
-		TapControl("hb_help.png");
-		Wait(0.5f);
-		Assert.Equal("HelpScene", Scene);
-		TapControl("hb_back.png");
-		Wait(0.5f);
-		Assert.Equal("SettingMenuScene", Scene);
-		TapControl("hb_back.png");
-		Wait(0.5f);
-		Assert.Equal("MainScene", Scene);
-		TapControl("hb_setting.png");
-		Wait(0.5f);
-		Escape();
-		Wait(0.5f);
-		Assert.Equal("MainScene", Scene);
+		GoTo("hb_help.png", "HelpScene");
+		GoTo("hb_back.png", "SettingMenuScene");
+		GoTo("hb_back.png", "MainScene");
+		GoTo("hb_setting.png", "SettingMenuScene");
+		GoTo(null, "MainScene");
 
 		Restart();
 		Load("SettingMenuScene");
@@ -239,8 +207,6 @@ public class MenuTests : GameTest
 		Assert.Equal(2, Find("Screenshots").GetComponent<exSpriteAnimation>().frame);
 		Assert.False(Shown("PreviousLabel") || Shown("NextLabel") || Shown("Pages"));
 		Assert.True(Logged("HelpSceneScript.DisabledAnimateFlag couldn't be called"));
-		Escape();
-		Wait(0.5f);
-		Assert.Equal("SettingMenuScene", Scene);
+		GoTo(null, "SettingMenuScene");
 	}
 }
