@@ -289,7 +289,7 @@ public class MainScreenScript : MonoBehaviour
 
 	/// <summary>
 	/// This handles every Etcetera alert raised while subscribed: "QUIT" from the quit dialog quits,
-	/// and the reset acts only on the exact "YES" label. resetProgressButton exists only in kids mode above level
+	/// and the reset acts only on "YES". resetProgressButton exists only in kids mode above level
 	/// 1, and the reset alert that leads here comes only from that button.
 	/// </summary>
 	private void alertButtonClicked( string text )
