@@ -140,17 +140,10 @@ namespace UnityEngine
 					if (a.gameObject.destroyed || b.gameObject.destroyed) continue;
 					if (!a.Overlaps(b)) { contacts.Remove((a, b)); continue; }
 					if (!contacts.Add((a, b))) continue;
-					a.gameObject.SendCollision(b);
-					b.gameObject.SendCollision(a);
+					a.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = b });
+					b.gameObject.SendMessage("OnCollisionEnter", new Collision { collider = a });
 				}
 			contacts.RemoveWhere(p => p.Item1.gameObject.destroyed || p.Item2.gameObject.destroyed);
-		}
-
-		static void SendCollision(this GameObject go, Collider other)
-		{
-			if (go.destroyed) return;
-			foreach (MonoBehaviour mb in go.components.OfType<MonoBehaviour>().ToList())
-				if (!mb.destroyed) mb.CallMessage("OnCollisionEnter", new Collision { collider = other });
 		}
 
 		internal static void DestroyLater(Object obj) { toDestroy.Add(obj); }
