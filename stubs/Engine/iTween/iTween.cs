@@ -95,8 +95,7 @@ public class iTween : MonoBehaviour
 				transform.localScale = Vector3.Lerp(from, Amount(from), t);
 				break;
 			case Kind.MoveTo:
-				Vector3 to = Amount(from);
-				transform.position = new Vector3(from.x + (to.x - from.x) * t, from.y + (to.y - from.y) * t, from.z + (to.z - from.z) * t);
+				transform.position = Vector3.Lerp(from, Amount(from), t);
 				break;
 			case Kind.MoveBy:
 				transform.position = transform.position + Amount(Vector3.zero) * step;
