@@ -117,8 +117,9 @@ public class OrderEndTests : GameTest
 		Tap(730, 20);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.True(Data.sIsPauseMenuShow);
-		float y = Find("burger_main_part").transform.position.y;
+		float pausedAt = Time.time;
 		Wait(1f);
+		Assert.Equal(pausedAt, Time.time);
 		Answer("Resume");
 		Assert.Equal(1f, Time.timeScale);
 		Assert.False(Data.sIsPauseMenuShow);
