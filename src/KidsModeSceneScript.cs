@@ -96,6 +96,7 @@ public class KidsModeSceneScript : MonoBehaviour
     public void LoadKidsModeMainMenu()
     {
         MyData.instance.sCurrentGameMode = MyData.GameMode.kKids;
+        BalanceManager.instance.changeBalanceXML();
         MyData.instance.sCurrentLevel = MyData.instance.sKidsModeLevel;
         // Switches money progress to the children's mode total before the scene reloads.
         MyData.instance.sAllMoneyProgress = MyData.instance.sAllMoneyProgressKidsMode;

@@ -239,6 +239,17 @@ public class MyData : MonoSingleton<MyData> {
 		{
 			sAllMoneyProgressNormalMode =  PlayerPrefs.GetFloat("sAllMoneyProgressNormalMode");
 		}
+		// Every screen reads the current level and money, so they start from the restored mode's.
+		if(sCurrentGameMode == GameMode.kKids)
+		{
+			sCurrentLevel = sKidsModeLevel;
+			sAllMoneyProgress = sAllMoneyProgressKidsMode;
+		}
+		else
+		{
+			sCurrentLevel = sNormalModeLevel;
+			sAllMoneyProgress = sAllMoneyProgressNormalMode;
+		}
 		
 		// Billing results are routed by product id; a failed or unpaid purchase goes to PurchaseFailed.
 		GoogleIAB.init(pIBAPublicKey);

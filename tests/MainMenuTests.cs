@@ -48,11 +48,12 @@ public class MainMenuTests : GameTest
 			.Select(l => (int)Math.Round(long.Parse(Regex.Match(l, @"in (\d+) s").Groups[1].Value) / 86400.0)).ToArray();
 		Assert.Equal(new[] { 3, 5, 7 }, days);
 
+		Restart();
 		Load("MainScene");
 		foreach (int id in first) Assert.True(Logged("[notification] cancelled #" + id));
 		int[] second = { PlayerPrefs.GetInt("Notif_1_id"), PlayerPrefs.GetInt("Notif_2_id"), PlayerPrefs.GetInt("Notif_3_id") };
 		Assert.Equal(second.OrderBy(i => i), EtceteraAndroid.notifications.OrderBy(i => i));
-		Assert.Empty(first.Intersect(second));
+		Assert.True(second.Min() > first.Max());
 	}
 
 	[Fact]

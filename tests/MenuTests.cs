@@ -50,6 +50,7 @@ public class MenuTests : GameTest
 	public void Job15_KidsModeIsBoughtByATapOnItsPrice()
 	{
 		Load("MainScene");
+		Assert.Equal(2.5f, BalanceManager.instance.getValue("ItemPrice:BURGER"));
 		GoTo("hb_kids_mode_with_buy_badge.png", "KidsModeScene");
 		Assert.Equal("Get it now $4.99", Text("priceLabel"));
 		Tap(384, 250);
@@ -71,6 +72,7 @@ public class MenuTests : GameTest
 		Assert.Equal("kKids", PlayerPrefs.GetString("GameMode"));
 		Assert.True(Shown("KidModeLabel"));
 		Assert.NotNull(Control("hb_normal_mode.png"));
+		Assert.Equal(1.5f, BalanceManager.instance.getValue("ItemPrice:BURGER"));
 
 		Restart();
 		Assert.Equal(MyData.GameMode.kKids, Data.sCurrentGameMode);

@@ -23,10 +23,14 @@ public class StartTests : GameTest
 			Assert.NotNull(Control(button));
 
 		PlayerPrefs.SetFloat("HighScore", 12.5f);
+		PlayerPrefs.SetInt("sNormalModeLevel", 3);
+		PlayerPrefs.SetFloat("sAllMoneyProgressNormalMode", 6.765f);
 		Restart();
 		Load("MainScene");
 		Assert.Equal(3, Data.sSavesCounter);
 		Assert.True(Shown("HighScoreLabel"));
 		Assert.Equal("High score $12.50", Text("HighScoreLabel"));
+		Assert.Equal(3, Data.sCurrentLevel);
+		Assert.Equal(6.765f, Data.sAllMoneyProgress);
 	}
 }

@@ -4,7 +4,9 @@
 // the product itself.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.Json;
 using UnityEngine;
 
 namespace Prime31
@@ -12,8 +14,25 @@ namespace Prime31
 	public static class EtceteraAndroid
 	{
 		internal static string[] openAlert;
-		static int lastNotificationId;
-		internal static readonly HashSet<int> notifications = new HashSet<int>();
+
+		// Scheduled reminders and the last id outlive a launch, as on a device: they are kept in
+		// Notifications.json beside PlayerPrefs.json.
+		class Scheduled
+		{
+			public int lastId { get; set; }
+			public HashSet<int> ids { get; set; } = new HashSet<int>();
+		}
+
+		static Scheduled scheduled = new Scheduled();
+		internal static HashSet<int> notifications { get { return scheduled.ids; } }
+
+		static string NotificationsPath { get { return Path.Combine(Application.persistentDataPath, "Notifications.json"); } }
+
+		static void SaveNotifications()
+		{
+			Directory.CreateDirectory(Application.persistentDataPath);
+			File.WriteAllText(NotificationsPath, JsonSerializer.Serialize(scheduled));
+		}
 
 		public static void showAlert(string title, string message, string positiveButton, string negativeButton)
 		{
@@ -44,17 +63,24 @@ namespace Prime31
 
 		public static int scheduleNotification(long secondsFromNow, string title, string subtitle, string tickerText, string extraData, int requestCode)
 		{
-			notifications.Add(++lastNotificationId);
-			Debug.Log("[notification] #" + lastNotificationId + " in " + secondsFromNow + " s: " + tickerText);
-			return lastNotificationId;
+			notifications.Add(++scheduled.lastId);
+			SaveNotifications();
+			Debug.Log("[notification] #" + scheduled.lastId + " in " + secondsFromNow + " s: " + tickerText);
+			return scheduled.lastId;
 		}
 
 		public static void cancelNotification(int notificationId)
 		{
-			if (notifications.Remove(notificationId)) Debug.Log("[notification] cancelled #" + notificationId);
+			if (!notifications.Remove(notificationId)) return;
+			SaveNotifications();
+			Debug.Log("[notification] cancelled #" + notificationId);
 		}
 
-		internal static void Reset() { openAlert = null; notifications.Clear(); lastNotificationId = 0; }
+		internal static void Reset()
+		{
+			openAlert = null;
+			scheduled = File.Exists(NotificationsPath) ? JsonSerializer.Deserialize<Scheduled>(File.ReadAllText(NotificationsPath)) : new Scheduled();
+		}
 	}
 
 	public static class EtceteraAndroidManager
