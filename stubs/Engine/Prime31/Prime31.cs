@@ -4,9 +4,7 @@
 // the product itself.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Text.Json;
 using UnityEngine;
 
 namespace Prime31
@@ -25,14 +23,6 @@ namespace Prime31
 
 		static Scheduled scheduled = new Scheduled();
 		internal static HashSet<int> notifications { get { return scheduled.ids; } }
-
-		static string NotificationsPath { get { return Path.Combine(Application.persistentDataPath, "Notifications.json"); } }
-
-		static void SaveNotifications()
-		{
-			Directory.CreateDirectory(Application.persistentDataPath);
-			File.WriteAllText(NotificationsPath, JsonSerializer.Serialize(scheduled));
-		}
 
 		public static void showAlert(string title, string message, string positiveButton, string negativeButton)
 		{
@@ -64,7 +54,7 @@ namespace Prime31
 		public static int scheduleNotification(long secondsFromNow, string title, string subtitle, string tickerText, string extraData, int requestCode)
 		{
 			notifications.Add(++scheduled.lastId);
-			SaveNotifications();
+			Application.WriteData("Notifications.json", scheduled);
 			Debug.Log("[notification] #" + scheduled.lastId + " in " + secondsFromNow + " s: " + tickerText);
 			return scheduled.lastId;
 		}
@@ -72,14 +62,14 @@ namespace Prime31
 		public static void cancelNotification(int notificationId)
 		{
 			if (!notifications.Remove(notificationId)) return;
-			SaveNotifications();
+			Application.WriteData("Notifications.json", scheduled);
 			Debug.Log("[notification] cancelled #" + notificationId);
 		}
 
 		internal static void Reset()
 		{
 			openAlert = null;
-			scheduled = File.Exists(NotificationsPath) ? JsonSerializer.Deserialize<Scheduled>(File.ReadAllText(NotificationsPath)) : new Scheduled();
+			scheduled = Application.ReadData<Scheduled>("Notifications.json");
 		}
 	}
 

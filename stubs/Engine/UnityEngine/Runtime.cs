@@ -97,18 +97,9 @@ namespace UnityEngine
 
 		static Store store = new Store();
 
-		static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"); } }
+		internal static void Load() { store = Application.ReadData<Store>("PlayerPrefs.json"); }
 
-		internal static void Load()
-		{
-			store = File.Exists(FilePath) ? JsonSerializer.Deserialize<Store>(File.ReadAllText(FilePath)) : new Store();
-		}
-
-		static void Save()
-		{
-			Directory.CreateDirectory(Application.persistentDataPath);
-			File.WriteAllText(FilePath, JsonSerializer.Serialize(store));
-		}
+		static void Save() { Application.WriteData("PlayerPrefs.json", store); }
 
 		public static int GetInt(string key) { return store.ints.TryGetValue(key, out int v) ? v : 0; }
 		public static float GetFloat(string key) { return store.floats.TryGetValue(key, out float v) ? v : 0f; }
@@ -198,6 +189,19 @@ namespace UnityEngine
 		}
 
 		public static void OpenURL(string url) { Debug.Log("[open url] " + url); }
+
+		// The stand-ins' saved state: a JSON file in the data folder, read back on the next launch.
+		internal static T ReadData<T>(string file) where T : new()
+		{
+			string path = Path.Combine(persistentDataPath, file);
+			return File.Exists(path) ? JsonSerializer.Deserialize<T>(File.ReadAllText(path)) : new T();
+		}
+
+		internal static void WriteData<T>(string file, T data)
+		{
+			Directory.CreateDirectory(persistentDataPath);
+			File.WriteAllText(Path.Combine(persistentDataPath, file), JsonSerializer.Serialize(data));
+		}
 	}
 
 	public static class Debug
