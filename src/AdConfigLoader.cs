@@ -37,9 +37,12 @@ public class AdConfigLoader : MonoBehaviour {
 			xmlDoc.LoadXml(www.text);
 			} catch {
 				Debug.Log("Wrong xml");
+				// Text that is not XML, such as an error page, falls back to the bundled asset
+				// like a failed download.
+				if (adConfigXmlData) {
+					xmlDoc.LoadXml(adConfigXmlData.text);
+				}
 			}
-			// Parsing runs even when LoadXml failed, so an empty document reaches ParseAdConfigXml
-			// and simply sets nothing.
 			ParseAdConfigXml(xmlDoc);
 			
 		} else {

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Xml;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class BalanceManager : MonoSingleton<BalanceManager> {
 
@@ -76,8 +77,8 @@ public class BalanceManager : MonoSingleton<BalanceManager> {
 			return 0;
 		}
 		
-		// float.Parse uses the current culture, so the XML decimals must match its separator.
-		return float.Parse(value);
+		// The XML decimals use a dot whatever the device's culture.
+		return float.Parse(value, CultureInfo.InvariantCulture);
 	}
 	
 	public int getCurrentRecipeProducts () {

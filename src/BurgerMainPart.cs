@@ -189,7 +189,8 @@ public class BurgerMainPart : MonoBehaviour
 	public void RemoveTopOfTheBurger()
 	{
 		// Only a top bread can be undone, and only one step back, because just one previous type
-		// is kept. Every part's row drops by one, including the part being destroyed.
+		// is kept. Every part's row drops by one, and the newest part, at row 1, is destroyed:
+		// the tag search returns the parts in no set order.
 		if (currentType == "bread_top_frame")
 		{
 			currentType = previosType;
@@ -197,11 +198,12 @@ public class BurgerMainPart : MonoBehaviour
 
 			GameObject[] qs = GameObject.FindGameObjectsWithTag("QueuePart");
 			
-			Destroy(qs[qs.Length-1]);
-			
 			foreach (GameObject qObj in qs)
 			{
-				(qObj.GetComponent("BurgerQueuePart") as BurgerQueuePart).currentRow--;
+				if (--(qObj.GetComponent("BurgerQueuePart") as BurgerQueuePart).currentRow == 0)
+				{
+					Destroy(qObj);
+				}
 			}
 		}
 	}

@@ -37,10 +37,16 @@ public class CareerSceneScript : MonoBehaviour {
 		MyData.instance.sCareerHighestBurger = PlayerPrefs.GetFloat("sCareerHighestBurger");
 		MyData.instance.sCareerBestBurger = PlayerPrefs.GetFloat("sCareerBestBurger");
 
-		//Set Position by orders
+		//Set Position by orders: the highest step the orders have reached
 		string newPosition = "Beginner";
+		int positionStep = 0;
+		foreach (int step in new int[] {1, 25, 50, 75, 100, 125, 150, 200, 250, 300}){
+			if (MyData.instance.sCareerOrders >= step){
+				positionStep = step;
+			}
+		}
 
-		switch (MyData.instance.sCareerOrders){
+		switch (positionStep){
 		case 1:
 			newPosition = "Beginner";
 			break;

@@ -26,6 +26,7 @@ public class EnemyScript : MonoBehaviour
 	void ResetEnemy()
 	{
 		gameObject.GetComponent<exSpriteAnimation>().Play("BirdSpriteAnimation");
+		isABirdEnemy = true;
 		// Frame Animation set bird
 
 		if (MonoSingleton<MyData>.instance.sIsNewOrderAccept == false)

@@ -152,7 +152,7 @@ public class InGameSceneScript : UnityEngine.MonoBehaviour
 		}
 		else
 		{
-			FlurryAnalytics.logEvent("Play with TILT");
+			FlurryAnalytics.logEvent("Play with TOUCH");
 		}
 		MonoSingleton<MyData>.instance.sIsSaveMeDialogShow = false;
 		saveMeDialog = GameObject.Find("SaveMeDialog");
@@ -655,12 +655,16 @@ public class InGameSceneScript : UnityEngine.MonoBehaviour
 			else
 			{
 				// Escape toggles pause only while no order menu is open. Time.timeScale of zero is
-				// treated as the paused state.
+				// treated as the paused state. Once the order is over it does not pause, because
+				// the branches below then leave the scene.
 				if (!this.isOrderMenuShow)
 				{
 					if (Time.timeScale > 0f)
 					{
-						this.PauseButtonPress();
+						if (!MonoSingleton<MyData>.instance.sIsGameOver)
+						{
+							this.PauseButtonPress();
+						}
 					}
 					else
 					{

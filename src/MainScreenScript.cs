@@ -414,7 +414,7 @@ public class MainScreenScript : MonoBehaviour
         // The notification is only ever switched on here, once an interstitial is loaded. It is
         // hidden again when the gift is pressed, and this check may show it again on a later
         // frame.
-        if (!MyData.instance.sIsRemoveAdsPurchase)
+        if (!MyData.instance.sIsRemoveAdsPurchase && MyData.instance.sCurrentGameMode == MyData.GameMode.kNormal)
         {
             if (Heyzap.HZInterstitialAd.IsAvailable())
             {

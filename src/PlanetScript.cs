@@ -36,8 +36,9 @@ public class PlanetScript : MonoBehaviour {
 			gameObject.transform.position.y + MyData.instance.SCREEN_HEIGHT*1.5f,
 			gameObject.transform.position.z
 		);
-		// Zero time applies the random tilt at once.
-		iTween.RotateBy(gameObject, new Vector3(0f,0f,Random.Range(-10,25)), 0);
+		// Zero time applies the random tilt at once. RotateBy counts whole turns, so the degrees
+		// are divided by 360.
+		iTween.RotateBy(gameObject, new Vector3(0f,0f,Random.Range(-10,25)/360f), 0);
 
 		gameObject.GetComponent<exSprite>().color = new Color32((byte)Random.Range(200,255), 
 		                                                        (byte)Random.Range(200,255), 

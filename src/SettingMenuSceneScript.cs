@@ -254,7 +254,6 @@ public class SettingMenuSceneScript : MonoBehaviour {
 	void NextLangButtonPress()
 	{
 		MonoSingleton<MyData>.instance.PlaySoundEffect("buttonSFX");
-		MonoSingleton<MyData>.instance.PlaySoundEffect("buttonSFX");
 		if(currentLanguage < MonoSingleton<LocalizationManager>.instance.languageArray.Length-1)
 		{
 			currentLanguage += 1;

@@ -8,7 +8,7 @@ public class StarScript : MonoBehaviour {
 		mainCameraTransform = GameObject.Find("Main_Camera").transform;
 		// Picks one of frames 0-4, the upper bound being excluded.
 		gameObject.GetComponent<exSpriteAnimation>().SetFrame("StarSpriteAnimation",Random.Range(0,5));
-		iTween.RotateBy(gameObject, new Vector3(0f,0f,Random.Range(-180,180)), 0);
+		iTween.RotateBy(gameObject, new Vector3(0f,0f,Random.Range(-180,180)/360f), 0);
 
 		gameObject.GetComponent<exSprite>().color = new Color32((byte)Random.Range(200,255), 
 		                                                        (byte)Random.Range(200,255), 
@@ -35,7 +35,7 @@ public class StarScript : MonoBehaviour {
 		);
 		gameObject.GetComponent<exSpriteAnimation>().SetFrame("StarSpriteAnimation",Random.Range(0,5));
 		// Zero time applies the random rotation at once.
-		iTween.RotateBy(gameObject, new Vector3(0f,0f,Random.Range(-180,180)), 0);
+		iTween.RotateBy(gameObject, new Vector3(0f,0f,Random.Range(-180,180)/360f), 0);
 
 		gameObject.GetComponent<exSprite>().color = new Color32((byte)Random.Range(200,255), 
 		                                                      (byte)Random.Range(200,255), 

@@ -27,7 +27,7 @@ public class MainMenuTests : GameTest
 	}
 
 	[Fact]
-	public void AdConfig_ADownloadThatIsNoXmlSetsNothing()
+	public void AdConfig_ADownloadThatIsNoXmlFallsBackToTheBundledPlist()
 	{
 		string junk = Path.Combine(data, "junk.plist");
 		Directory.CreateDirectory(data);
@@ -36,7 +36,7 @@ public class MainMenuTests : GameTest
 		Load("MainScene");
 		WaitForDownloads();
 		Assert.True(Logged("Wrong xml"));
-		Assert.Equal(new[] { 2, 50, 50 }, new[] { Data.adConfigNumberOfClick, Data.adConfigChartboostPercent, Data.adConfigTapForTapPercent });
+		Assert.Equal(new[] { 3, 70, 30 }, new[] { Data.adConfigNumberOfClick, Data.adConfigChartboostPercent, Data.adConfigTapForTapPercent });
 	}
 
 	[Fact]

@@ -140,7 +140,9 @@ public class MenuTests : GameTest
 		Assert.True(Logged("[play games] authenticate"));
 		Assert.False(Logged("[play games] show leaderboard"));
 		GoTo(null, "MainScene");
+		PlayerPrefs.SetInt("sCareerOrders", 130);
 		GoTo("hb_career.png", "CareerScene");
+		Assert.Equal("Position  -  Senior", Text("PositionLabel"));
 		GoTo("hb_back.png", "MainScene");
 	}
 

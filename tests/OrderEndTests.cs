@@ -129,6 +129,15 @@ public class OrderEndTests : GameTest
 		Wait(0.5f);
 		Assert.Equal("MainScene", Scene);
 		Assert.Equal(1f, Time.timeScale);
+
+		CatchTopBunEarly();
+		TapControl("hb_no.png");
+		Wait(1f);
+		Escape();
+		Wait(0.5f);
+		Assert.Equal("MainScene", Scene);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.False(EtceteraAndroid.answerAlert("Resume"));
 	}
 
 	[Fact]

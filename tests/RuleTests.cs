@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
@@ -29,6 +30,10 @@ public class RuleTests : GameTest
 			}
 		}
 		Assert.Equal(0.6f, BalanceManager.instance.getValue("ItemPrice:CHEESE"));
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try { Assert.Equal(0.6f, BalanceManager.instance.getValue("ItemPrice:CHEESE")); }
+		finally { CultureInfo.CurrentCulture = culture; }
 		Assert.False(Logged("KEY DOESN'T EXIST"));
 		Assert.Equal(0f, BalanceManager.instance.getValue("ItemPrice:PICKLE"));
 		Assert.True(Logged("KEY DOESN'T EXIST: ( ItemPrice:PICKLE )"));
